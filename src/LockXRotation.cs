@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class LockXRotation : MonoBehaviour {
+	
+	void Start () {
+			
+	}
+	
+	void LateUpdate () {
+	
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class SelectLevelController : MonoBehaviour {
+
+	public string[] levelName;
+	public GameObject loadPanel;
+	public GameObject selectPanel;
+
+	public void OnBtnLevelPressed(int level){
+		
+		selectPanel.SetActive (false);
+		loadPanel.SetActive (true);
+		// An index past the end falls back to the first level.
+		if (level >= levelName.Length) {
+			level=0;
+		}
+		Application.LoadLevel(levelName[level]);
+	}
+
+}
