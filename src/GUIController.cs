@@ -39,6 +39,7 @@ public class GUIController : MonoBehaviour {
 	Text moneyTxt;
 	Text timerTxt;
 	Text speedTxt;
+	Color moneyColor;
 
 	/// <summary>
 	/// Cached once, so money, timer and speed must each carry a Text component when Awake runs.
@@ -47,6 +48,7 @@ public class GUIController : MonoBehaviour {
 		moneyTxt = money.GetComponent<Text>();
 		timerTxt = timer.GetComponent<Text>();
 		speedTxt = speed.GetComponent<Text>();
+		moneyColor = moneyTxt.color;
 	}
 
 	public void Pause(bool pause){
@@ -83,8 +85,7 @@ public class GUIController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The colour reverts after one second. Two overlapping calls can leave the flash colour in
-	/// place, since the second call saves the first call's flash colour as the one to restore.
+	/// The colour reverts to the text's own after one second, also when calls overlap.
 	/// </summary>
 	public void ShowMoney(string message, Color clr){
 		moneyTxt.text = message;
@@ -92,10 +93,9 @@ public class GUIController : MonoBehaviour {
 	}
 
 	IEnumerator ChangeColor(Color clr){
-		Color tmpColor = moneyTxt.color;
 		moneyTxt.color = clr;
 		yield return new WaitForSeconds (1);
-		moneyTxt.color = tmpColor;
+		moneyTxt.color = moneyColor;
 	}
 
 	public void ShowBrief(Sprite brief, string text){

@@ -21,6 +21,7 @@ public class GarageController : MonoBehaviour {
 	void Awake(){
 		guiController = GetComponent<GarageGUIController>();
 		money = GetComponent<PlayerMoney>();
+		tuningCtrl = GetComponent<TuningController>();
 	}
 
 	/// <summary>
@@ -76,8 +77,6 @@ public class GarageController : MonoBehaviour {
 
 	public void OnBtnBuyPart(){
 		int m = money.GetMoney();
-		// tuningCtrl is never assigned in this class, so it must be set before this method is
-		// called.
 		int p = tuningCtrl.GetCurrentPartPrice();
 		if(m >= p)
 			guiController.dialogBuyingPart.SetActive(true);
@@ -94,6 +93,7 @@ public class GarageController : MonoBehaviour {
 	}
 
 	public void OnBtnShowRewardedVideo(){
+		OnBtnUnlockColor();
 	}
 
 	public void OnBtnSelect(){
@@ -136,7 +136,7 @@ public class GarageController : MonoBehaviour {
 	}
 
 	void CheckCarSelect(){
-		guiController.DisabledAll();
+		guiController.CarSelected(curCarIndex == selCarIndex);
 	}
 
 	/// <summary>

@@ -27,6 +27,11 @@ public class GarageGUIController : MonoBehaviour {
 	public Text moneyTxt;
 
 	string prefacePrice = "price : ";
+	Color moneyColor;
+
+	void Awake(){
+		moneyColor = moneyTxt.color;
+	}
 
 	/// <summary>
 	/// Locked shows the price, buy button and lock icon; unlocked shows only the select button.
@@ -61,8 +66,7 @@ public class GarageGUIController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The colour reverts after one second. Overlapping calls can keep the flash colour, the same
-	/// as in GUIController.
+	/// The colour reverts to the text's own after one second, the same as in GUIController.
 	/// </summary>
 	public void ShowMoney(string message, Color clr){
 		moneyTxt.text = message;
@@ -70,14 +74,13 @@ public class GarageGUIController : MonoBehaviour {
 	}
 
 	IEnumerator ChangeColor(Color clr){
-		Color tmpColor = moneyTxt.color;
 		moneyTxt.color = clr;
 		yield return new WaitForSeconds (1);
-		moneyTxt.color = tmpColor;
+		moneyTxt.color = moneyColor;
 	}
 
 	/// <summary>
-	/// Hides every car action control. GarageController calls it for unlocked cars.
+	/// Hides every car action control.
 	/// </summary>
 	public void DisabledAll(){
 		selectBtn.SetActive(false);

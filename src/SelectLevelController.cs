@@ -17,4 +17,13 @@ public class SelectLevelController : MonoBehaviour {
 		Application.LoadLevel(levelName[level]);
 	}
 
+	/// <summary>
+	/// A level button (Level.OnBtnLevel) passes itself; its Level names the scene to load.
+	/// </summary>
+	public void OnBtnLevelPressed(GameObject level){
+		selectPanel.SetActive (false);
+		loadPanel.SetActive (true);
+		Application.LoadLevel(level.GetComponent<Level>().levelName);
+	}
+
 }
