@@ -11,6 +11,11 @@ public static class Game
 	static float pinchGap = 100;
 
 	/// <summary>
+	/// The ad network's reward callbacks: no tap reaches them, and no ad network runs here.
+	/// </summary>
+	static readonly string[] adRewards = { "FuelReward", "FreeCoinsReward", "OpenedRewardColor" };
+
+	/// <summary>
 	/// Starts the game at a scene: on first use registers the scenes and makes the AdsManager kept across them.
 	/// </summary>
 	public static void Load(string scene)
@@ -100,7 +105,9 @@ public static class Game
 				int dot = words[0].LastIndexOf('.');
 				GameObject target = dot < 0 ? GameObject.FindGameObjectWithTag(Constants.MAIN_TAG) : Named(words[0].Substring(0, dot));
 				string method = words[0].Substring(dot + 1);
-				if (!target.activeInHierarchy || target.GetComponent<UnityEngine.UI.Button>() && !target.GetComponent<UnityEngine.UI.Button>().interactable)
+				if (adRewards.Contains(method))
+					Debug.Log(method + " is the ad network's to call");
+				else if (!target.activeInHierarchy || target.GetComponent<UnityEngine.UI.Button>() && !target.GetComponent<UnityEngine.UI.Button>().interactable)
 					Debug.Log(target.name + " can't be pressed now");
 				else if (!target.components.OfType<MonoBehaviour>().Any(b => Engine.Call(b, method, arg == null ? null : Value(arg), arg != null)))
 					Debug.Log("no script of " + target.name + " takes " + line.Trim());

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
-using System.Threading.Tasks;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -247,26 +246,24 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// A real HTTP request; error is set when it fails.
+	/// A real HTTP request, done before the frame goes on (frames here take no real time); error is set when it fails.
 	/// </summary>
 	public class WWW
 	{
 		public string error;
-		internal volatile bool isDone;
 
-		public WWW(string url) => Task.Run(async () =>
+		public WWW(string url)
 		{
 			try
 			{
 				using (HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) })
-					(await client.GetAsync(url)).EnsureSuccessStatusCode();
+					client.GetAsync(url).GetAwaiter().GetResult().EnsureSuccessStatusCode();
 			}
 			catch (Exception e)
 			{
 				error = e.Message;
 			}
-			isDone = true;
-		});
+		}
 	}
 
 	public static class Time
@@ -283,7 +280,7 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { Escape }
-	public enum TouchPhase { Began, Moved }
+	public enum TouchPhase { Moved }
 
 	public struct Touch
 	{
@@ -349,7 +346,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> destroying = new List<GameObject>();
 		internal static readonly List<(MonoBehaviour owner, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
-		static readonly List<(MonoBehaviour owner, IEnumerator routine, object wait, float until)> coroutines = new List<(MonoBehaviour, IEnumerator, object, float)>();
+		static readonly List<(MonoBehaviour owner, IEnumerator routine, float until)> coroutines = new List<(MonoBehaviour, IEnumerator, float)>();
 		static bool building;
 
 		static List<MonoBehaviour> Behaviours() => SceneManager.objects.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
@@ -390,10 +387,9 @@ namespace UnityEngine
 			foreach (var c in coroutines.ToList())
 			{
 				coroutines.Remove(c);
-				bool due = c.wait is WWW w ? w.isDone : Time.time >= c.until;
 				if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy)
 					continue;
-				if (due)
+				if (Time.time >= c.until)
 					Run(c.owner, c.routine);
 				else
 					coroutines.Add(c);
@@ -454,7 +450,7 @@ namespace UnityEngine
 		static void Run(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine.MoveNext())
-				coroutines.Add((owner, routine, routine.Current, Time.time + (routine.Current is WaitForSeconds s ? s.seconds : 0)));
+				coroutines.Add((owner, routine, Time.time + (routine.Current is WaitForSeconds s ? s.seconds : 0)));
 		}
 
 		/// <summary>

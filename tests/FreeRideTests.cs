@@ -118,8 +118,8 @@ public class FreeRideTests : GameTest
 		Do("wait 0.5");
 		Assert.True(Shown("helpWhenFuelEnded"));
 		Assert.True(Find("car0").GetComponent<VehicleStandardInput>().FuelEnded);
-		Do("OnBtnRefuel");
-		WaitFor(() => Shown("noConnectionDialog"));
+		Do("OnBtnRefuel", "wait 0.1");
+		Assert.True(Shown("noConnectionDialog"));
 		Gasoline gasoline = Find("car0").GetComponent<Gasoline>();
 		gasoline.FuelReward();
 		Assert.Equal(20, gasoline.gasoline);

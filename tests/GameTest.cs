@@ -1,6 +1,5 @@
 // What each test starts from: no saved prefs, the game's log captured, and short names for the example's calls.
 using System;
-using System.Diagnostics;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -28,21 +27,12 @@ public abstract class GameTest : IDisposable
 	protected static GameObject Find(string name) => Game.Find(name);
 	protected static bool Shown(string name) => Game.Find(name).activeInHierarchy;
 	protected static string Text(string name) => Game.Find(name).GetComponent<Text>().text;
+	protected static T Main<T>() where T : Component => GameObject.FindGameObjectWithTag(Constants.MAIN_TAG).GetComponent<T>();
 
 	protected static void Do(params string[] commands)
 	{
 		foreach (string command in commands)
 			Game.Command(command);
-	}
-
-	/// <summary>
-	/// Runs frames until the condition holds, for what waits on a real request.
-	/// </summary>
-	protected static void WaitFor(Func<bool> condition)
-	{
-		for (Stopwatch watch = Stopwatch.StartNew(); !condition() && watch.Elapsed.TotalSeconds < 15;)
-			Game.Frame();
-		Assert.True(condition());
 	}
 
 	/// <summary>

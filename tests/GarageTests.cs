@@ -35,7 +35,9 @@ public class GarageTests : GameTest
 		Do("OnBtnNext", "OnBtnBuy");
 		Assert.True(Shown("dialogNoMoney"));
 		Assert.False(Shown("dialogBuying"));
-		Do("FreeCoinsReward", "FreeCoinsReward", "OnBtnBuy");
+		Main<GarageController>().FreeCoinsReward();
+		Main<GarageController>().FreeCoinsReward();
+		Do("OnBtnBuy");
 		Assert.True(Shown("dialogBuying"));
 		Do("PlayerBuyCar");
 		Assert.Equal("$1000", Text("moneyTxt"));
@@ -58,21 +60,25 @@ public class GarageTests : GameTest
 		Load("Garage");
 		Do("OnBtnFreeCoins");
 		Assert.True(Shown("dialogFreeCoins"));
-		Do("OnBtnShowRewardedVideo");
-		WaitFor(() => Shown("dialogNoConnection"));
+		Do("OnBtnShowRewardedVideo", "wait 0.1");
+		Assert.True(Shown("dialogNoConnection"));
 		Do("FreeCoinsReward");
+		Assert.Equal("$0", Text("moneyTxt"));
+		Main<GarageController>().FreeCoinsReward();
 		Assert.Equal("$1000", Text("moneyTxt"));
 	}
 
 	[Fact]
 	public void MoneyTextFlashesAndReturnsToItsOwnColourWhenChangesOverlap()
 	{
-		foreach ((string scene, string text, string add) in new[] { ("Garage", "moneyTxt", "FreeCoinsReward"), ("Level1", "money", "AddMoney 5") })
+		foreach ((string scene, string text) in new[] { ("Garage", "moneyTxt"), ("Level1", "money") })
 		{
 			Load(scene);
 			Text money = Find(text).GetComponent<Text>();
 			Color own = money.color;
-			Do(add, "wait 0.5", add);
+			Main<PlayerMoney>().AddMoney(5, false);
+			Do("wait 0.5");
+			Main<PlayerMoney>().AddMoney(5, false);
 			Assert.NotEqual(own, money.color);
 			Do("wait 1.1");
 			Assert.Equal(own, money.color);
@@ -90,7 +96,7 @@ public class GarageTests : GameTest
 		Do("SetColor 2");
 		Assert.True(Shown("dialogShowVideo"));
 		Assert.Equal(red, body.color);
-		Do("OpenedRewardColor");
+		Main<GarageController>().OpenedRewardColor();
 		Assert.Equal(new Color(0, 0, 1, 1), body.color);
 		Do("SetColor 3");
 		Assert.True(Shown("dialogTimeRemain"));
@@ -113,7 +119,8 @@ public class GarageTests : GameTest
 		Assert.Equal("price : 300", Text("partPriceLbl"));
 		Do("OnBtnBuyPart");
 		Assert.True(Shown("dialogNoMoney"));
-		Do("FreeCoinsReward", "OnBtnBuyPart");
+		Main<GarageController>().FreeCoinsReward();
+		Do("OnBtnBuyPart");
 		Assert.True(Shown("dialogBuyingPart"));
 		Do("PlayerBuyPart");
 		Assert.Equal("$700", Text("moneyTxt"));

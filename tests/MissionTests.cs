@@ -30,7 +30,7 @@ public class MissionTests : GameTest
 		Assert.True(Shown("exitPanel"));
 		Do("OnBtnExitOk");
 		Assert.True(Application.hasQuit);
-		GameObject.FindGameObjectWithTag("MAIN").GetComponent<MainMenuController>().OnBtnGarage();
+		Main<MainMenuController>().OnBtnGarage();
 		Assert.True(Shown("loadingLbl"));
 		Assert.False(Shown("menuPanel"));
 		Game.Frame();
@@ -58,7 +58,7 @@ public class MissionTests : GameTest
 		{
 			AdsManager.Instance.market = AdsManager.Market.GOOGLE_PLAY;
 		}
-		MainMenuController menu = GameObject.FindGameObjectWithTag("MAIN").GetComponent<MainMenuController>();
+		MainMenuController menu = Main<MainMenuController>();
 		(menu.bundleIdentifier, menu.vkLink) = ("", "");
 		Do("OnBtnRate", "OnBtnVk");
 		Assert.Contains("Google Play Game Link not defined", Log);
