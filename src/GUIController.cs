@@ -110,10 +110,12 @@ public class GUIController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// 0 to 2 pick a control layout and hide the selector; -1 shows the selector. Any other value
-	/// does nothing.
+	/// 0 to 2 pick a control layout in place of the one shown before and hide the selector; -1 hides
+	/// that layout and shows the selector. Any other value does nothing.
 	/// </summary>
 	void SetControlType(int type){
+		if (controlGUICurrent != null && type >= -1 && type <= 2)
+			controlGUICurrent.SetActive(false);
 		switch (type) {
 			case 0: controlGUICurrent = controlGUI1; controlGUICurrent.SetActive(true); selectControl.SetActive(false); break;
 			case 1: controlGUICurrent = controlGUI2; controlGUICurrent.SetActive(true); selectControl.SetActive(false); break;

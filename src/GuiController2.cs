@@ -32,10 +32,12 @@ public class GuiController2 : MonoBehaviour {
     }
 
 	/// <summary>
-	/// 0 to 2 show the matching control panel and hide the selector. -1 shows the selector. Any
-	/// other value changes nothing.
+	/// 0 to 2 show the matching control panel in place of the one shown before and hide the selector.
+	/// -1 hides that panel and shows the selector. Any other value changes nothing.
 	/// </summary>
 	void SetControlType(int type){
+		if (controlGUICurrent != null && type >= -1 && type <= 2)
+			controlGUICurrent.SetActive(false);
 		switch(type){
 		case 0:
 			controlGUICurrent = controlGUI1;

@@ -42,11 +42,11 @@ public class ScreenFader : MonoBehaviour {
 	void Update () {
 		if (up) {
 			// Картинка проявляется
-			image.color = Color32.Lerp (image.color, colorBlack, fadeSpeed * Time.time);
+			image.color = Color32.Lerp (image.color, colorBlack, fadeSpeed * Time.deltaTime);
 
 		} else {
 			// а затем исчезает, прозрачность изменяем до тех пор, пока картинка не станет невидимой
-			image.color = Color32.Lerp (image.color, colorWhite, fadeSpeed * Time.time);
+			image.color = Color32.Lerp (image.color, colorWhite, fadeSpeed * Time.deltaTime);
 
 			// here we auto load nextlevel
 			if (image.color.a <= 0.01f && nextLevelName != null && !nextLevelName.Equals(string.Empty)) {

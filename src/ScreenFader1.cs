@@ -53,12 +53,12 @@ public class ScreenFader1 : MonoBehaviour {
 
 		if (up) {
 			// Картинка становится белой
-			image.color = Color32.Lerp (image.color, colorBlack, fadeSpeed * Time.time);
+			image.color = Color32.Lerp (image.color, colorBlack, fadeSpeed * Time.deltaTime);
 
 		  
 		  } else  {
 			
-			image.color = Color32.Lerp (image.color, colorWhite, fadeSpeed * Time.time);
+			image.color = Color32.Lerp (image.color, colorWhite, fadeSpeed * Time.deltaTime);
 
 			// Same load rule as ScreenFader: alpha at 0.01 or below and a non-empty name.
 			if (image.color.a <= 0.01f && nextLevelName != null && !nextLevelName.Equals(string.Empty)) {

@@ -98,7 +98,7 @@ namespace UnityEngine
 		public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
 		public static implicit operator Color32(Color c) => new Color32(Byte(c.r), Byte(c.g), Byte(c.b), Byte(c.a));
 		static byte Byte(float f) => (byte)MathF.Round(Math.Clamp(f, 0, 1) * 255);
-		static byte Lerp(byte a, byte b, float t) => (byte)MathF.Round(a + (b - a) * t);
+		static byte Lerp(byte a, byte b, float t) => (byte)(a + (b - a) * t);
 
 		public static Color32 Lerp(Color32 a, Color32 b, float t)
 		{

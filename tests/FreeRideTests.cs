@@ -27,7 +27,8 @@ public class FreeRideTests : GameTest
 		Assert.False(Shown("saloon"));
 		Do("SetCarDamage true");
 		Assert.True(Shown("damageParts"));
-		Do("SetControlType 2", "SetTransmission true");
+		Do("SetControlType 1", "SetControlType 2", "SetTransmission true");
+		Assert.False(Shown("controlGUI2"));
 		Assert.True(Shown("controlGUI3"));
 		Assert.False(Shown("selectControl"));
 		Assert.True(Shown("transmissionGui"));

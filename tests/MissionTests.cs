@@ -9,11 +9,16 @@ public class MissionTests : GameTest
 	public void SplashFadesInThenOutThenLoadsTheNextScene()
 	{
 		Load("Splash");
-		Assert.True(Find("image").GetComponent<Image>().color.a > 0);
-		Do("wait 5.1");
+		Do("wait 0.5");
+		Assert.InRange(Find("image").GetComponent<Image>().color.a, 0.1f, 0.9f);
+		Do("wait 5");
+		Assert.Equal("Splash", Scene);
+		Assert.InRange(Find("image").GetComponent<Image>().color.a, 0.1f, 0.9f);
+		Do("wait 2");
 		Assert.Equal("Logo", Scene);
-		Assert.Equal(Color.white, Find("image").GetComponent<Image>().color);
-		Do("wait 5.1");
+		Do("wait 0.5");
+		Assert.InRange(Find("image").GetComponent<Image>().color.r, 0.1f, 0.9f);
+		Do("wait 7");
 		Assert.Equal(Constants.MENU_SCENE, Scene);
 	}
 
@@ -178,6 +183,7 @@ public class MissionTests : GameTest
 		Assert.False(Shown("selectControl"));
 		Do("SetControlType -1");
 		Assert.True(Shown("selectControl"));
+		Assert.False(Shown("controlGUI2"));
 		Do("ShowCarButtons false");
 		Assert.False(Shown("panelCarButtons"));
 		AssertRestartAndMenu("loading", "2.1");
