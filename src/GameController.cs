@@ -145,7 +145,7 @@ public class GameController : MonoBehaviour {
 
 	public void PauseTime(){
 		// Near zero rather than 0, so time is slowed to almost nothing instead of fully stopped.
-		Time.timeScale = 0.000000001f;
+		Time.timeScale = Constants.FREEZE_TIME;
 		AudioListener.pause = true;
 	}
 

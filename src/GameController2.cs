@@ -52,7 +52,7 @@ public class GameController2 : MonoBehaviour {
 	}
 
 	void PauseTime(){
-		Time.timeScale = 0.000000001f;
+		Time.timeScale = Constants.FREEZE_TIME;
 		AudioListener.pause = true;
 	}
 
