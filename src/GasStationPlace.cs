@@ -9,7 +9,7 @@ public class GasStationPlace : MonoBehaviour {
 
 	void Start () {
 		// Needs a Gasoline in the scene at Start; otherwise the triggers will throw.
-		gasoline = FindObjectOfType<Gasoline>() as Gasoline;
+		gasoline = FindObjectOfType<Gasoline>();
 	}
 		
 	void OnTriggerEnter(Collider other){

@@ -15,8 +15,7 @@ public class Level : MonoBehaviour {
         if (isLocked)
         {
             //Load state of previous level (if it is completed, then this one is available)
-            int temp = PlayerPrefs.GetInt(openingLevelName + "Complete", 0);
-            isLocked = temp == 1 ? false : true;
+            isLocked = PlayerPrefs.GetInt(openingLevelName + "Complete", 0) != 1;
         }       
 
         
