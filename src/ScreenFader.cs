@@ -16,8 +16,8 @@ public class ScreenFader : MonoBehaviour {
 	/// <summary>
 	/// Both colours are white; only alpha differs, so this fades opacity alone.
 	/// </summary>
-	private Color32 colorWhite = new Color32(255, 255, 255, 0);	// прозрачный цвет уровня яркости
-	private Color32 colorBlack = new Color32 (255, 255, 255, 255);// белый цвет уровня яркости
+	private Color32 colorClear = new Color32(255, 255, 255, 0);	// прозрачный цвет уровня яркости
+	private Color32 colorOpaque = new Color32 (255, 255, 255, 255);// белый цвет уровня яркости
 
 	Image image;	// объект, отображающий изображение подложки
 
@@ -28,7 +28,7 @@ public class ScreenFader : MonoBehaviour {
 		image = GetComponent<Image> ();
 
 		// Устанавливаем начальное значение прозрачности для объекта - максимальная прозрачность для скрывающей экран картинки
-		image.color = colorWhite;
+		image.color = colorClear;
 
 		// Задаем таймаут для начала исчезновения картинки
 		Invoke ("ShowLogo", showLogoDelay);
@@ -42,11 +42,11 @@ public class ScreenFader : MonoBehaviour {
 	void Update () {
 		if (up) {
 			// Картинка проявляется
-			image.color = Color32.Lerp (image.color, colorBlack, fadeSpeed * Time.deltaTime);
+			image.color = Color32.Lerp (image.color, colorOpaque, fadeSpeed * Time.deltaTime);
 
 		} else {
 			// а затем исчезает, прозрачность изменяем до тех пор, пока картинка не станет невидимой
-			image.color = Color32.Lerp (image.color, colorWhite, fadeSpeed * Time.deltaTime);
+			image.color = Color32.Lerp (image.color, colorClear, fadeSpeed * Time.deltaTime);
 
 			// here we auto load nextlevel
 			if (image.color.a <= 0.01f && nextLevelName != null && !nextLevelName.Equals(string.Empty)) {

@@ -10,11 +10,11 @@ public class ScreenFader1 : MonoBehaviour {
     public float fadeSpeed = 1.5f;      //скорость переходов
 	public float showLogoDelay = 5f;		//время ожидания перед исчезновением картинки
 
-	Color32 colorWhite1 = new Color32(0, 0, 0, 255);	//начальный чёрный цвет, закрывающий экран
-	Color32 colorBlack1 = new Color32 (255, 255, 255, 255);//белый цвет
+	Color32 colorBlack = new Color32(0, 0, 0, 255);	//начальный чёрный цвет, закрывающий экран
+	Color32 colorWhite = new Color32 (255, 255, 255, 255);//белый цвет
 	
-    Color32 colorWhite = new Color32(255, 255, 255, 0);	//прозрачный цвет
-	Color32 colorBlack = new Color32 (255, 255, 255, 255);  //белый цвет уровня яркости 
+    Color32 colorClear = new Color32(255, 255, 255, 0);	//прозрачный цвет
+	Color32 colorOpaque = new Color32 (255, 255, 255, 255);  //белый цвет уровня яркости 
 	
 	
 
@@ -29,7 +29,7 @@ public class ScreenFader1 : MonoBehaviour {
 		
 	  // Устанавливаем начальный цвет для объекта 
 
-		image.color = colorWhite1;
+		image.color = colorBlack;
 		
 
      // Задаем таймаут для начала исчезновения 
@@ -53,12 +53,12 @@ public class ScreenFader1 : MonoBehaviour {
 
 		if (up) {
 			// Картинка становится белой
-			image.color = Color32.Lerp (image.color, colorBlack, fadeSpeed * Time.deltaTime);
+			image.color = Color32.Lerp (image.color, colorOpaque, fadeSpeed * Time.deltaTime);
 
 		  
 		  } else  {
 			
-			image.color = Color32.Lerp (image.color, colorWhite, fadeSpeed * Time.deltaTime);
+			image.color = Color32.Lerp (image.color, colorClear, fadeSpeed * Time.deltaTime);
 
 			// Same load rule as ScreenFader: alpha at 0.01 or below and a non-empty name.
 			if (image.color.a <= 0.01f && nextLevelName != null && !nextLevelName.Equals(string.Empty)) {
