@@ -8,7 +8,7 @@ public class InputManager3 : MonoBehaviour {
 	public GameObject transmissionPanel;
 
 	/// <summary>
-	/// Shows panel n, hides the others and the control selector.
+	/// Shows the panel at that index, hides the others and the control selector.
 	/// </summary>
 	public int ControlType {
 		set {
