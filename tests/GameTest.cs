@@ -27,7 +27,7 @@ public abstract class GameTest : IDisposable
 	protected static GameObject Find(string name) => Game.Find(name);
 	protected static bool Shown(string name) => Game.Find(name).activeInHierarchy;
 	protected static string Text(string name) => Game.Find(name).GetComponent<Text>().text;
-	protected static T Main<T>() where T : Component => GameObject.FindGameObjectWithTag(Constants.MAIN_TAG).GetComponent<T>();
+	protected static T MainScript<T>() where T : Component => GameObject.FindGameObjectWithTag(Constants.MAIN_TAG).GetComponent<T>();
 
 	protected static void Do(params string[] commands)
 	{

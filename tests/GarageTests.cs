@@ -35,8 +35,8 @@ public class GarageTests : GameTest
 		Do("OnBtnNext", "OnBtnBuy");
 		Assert.True(Shown("dialogNoMoney"));
 		Assert.False(Shown("dialogBuying"));
-		Main<GarageController>().FreeCoinsReward();
-		Main<GarageController>().FreeCoinsReward();
+		MainScript<GarageController>().FreeCoinsReward();
+		MainScript<GarageController>().FreeCoinsReward();
 		Do("OnBtnBuy");
 		Assert.True(Shown("dialogBuying"));
 		Do("PlayerBuyCar");
@@ -64,7 +64,7 @@ public class GarageTests : GameTest
 		Assert.True(Shown("dialogNoConnection"));
 		Do("FreeCoinsReward");
 		Assert.Equal("$0", Text("moneyTxt"));
-		Main<GarageController>().FreeCoinsReward();
+		MainScript<GarageController>().FreeCoinsReward();
 		Assert.Equal("$1000", Text("moneyTxt"));
 	}
 
@@ -76,9 +76,9 @@ public class GarageTests : GameTest
 			Load(scene);
 			Text money = Find(text).GetComponent<Text>();
 			Color own = money.color;
-			Main<PlayerMoney>().AddMoney(5, false);
+			MainScript<PlayerMoney>().AddMoney(5, false);
 			Do("wait 0.5");
-			Main<PlayerMoney>().AddMoney(5, false);
+			MainScript<PlayerMoney>().AddMoney(5, false);
 			Assert.NotEqual(own, money.color);
 			Do("wait 1.1");
 			Assert.Equal(own, money.color);
@@ -96,7 +96,7 @@ public class GarageTests : GameTest
 		Do("SetColor 2");
 		Assert.True(Shown("dialogShowVideo"));
 		Assert.Equal(red, body.color);
-		Main<GarageController>().OpenedRewardColor();
+		MainScript<GarageController>().OpenedRewardColor();
 		Assert.Equal(new Color(0, 0, 1, 1), body.color);
 		Do("SetColor 3");
 		Assert.True(Shown("dialogTimeRemain"));
@@ -119,7 +119,7 @@ public class GarageTests : GameTest
 		Assert.Equal("price : 300", Text("partPriceLbl"));
 		Do("OnBtnBuyPart");
 		Assert.True(Shown("dialogNoMoney"));
-		Main<GarageController>().FreeCoinsReward();
+		MainScript<GarageController>().FreeCoinsReward();
 		Do("OnBtnBuyPart");
 		Assert.True(Shown("dialogBuyingPart"));
 		Do("PlayerBuyPart");

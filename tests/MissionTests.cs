@@ -35,7 +35,7 @@ public class MissionTests : GameTest
 		Assert.True(Shown("exitPanel"));
 		Do("OnBtnExitOk");
 		Assert.True(Application.hasQuit);
-		Main<MainMenuController>().OnBtnGarage();
+		MainScript<MainMenuController>().OnBtnGarage();
 		Assert.True(Shown("loadingLbl"));
 		Assert.False(Shown("menuPanel"));
 		Game.Frame();
@@ -63,7 +63,7 @@ public class MissionTests : GameTest
 		{
 			AdsManager.Instance.market = AdsManager.Market.GOOGLE_PLAY;
 		}
-		MainMenuController menu = Main<MainMenuController>();
+		MainMenuController menu = MainScript<MainMenuController>();
 		(menu.bundleIdentifier, menu.vkLink) = ("", "");
 		Do("OnBtnRate", "OnBtnVk");
 		Assert.Contains("Google Play Game Link not defined", Log);
